@@ -61,10 +61,11 @@ public class GameTests
     {
         Console.SetIn(new StringReader("teacher\nteacher\nquit\nstart\n"));
         Program.Main();
-        string o = Out.ToString();
-        Assert.Single(o.Split("> "), s => s.Contains("[Tutorial]"));
-        Assert.Contains("> teacher", o.Split("> quit")[0].Split("[Tutorial]")[1]);
-        Assert.DoesNotContain("> start", o);
+        string[] screens = Out.ToString().Split("> ");
+        Assert.Contains("[Tutorial]", screens[1]);
+        Assert.DoesNotContain("[Tutorial]", screens[2]);
+        Assert.Equal(4, screens.Length);
+        Assert.StartsWith("quit", screens[3]);
     }
 
     [Fact]
