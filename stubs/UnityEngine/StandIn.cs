@@ -184,7 +184,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (own || t == typeof(Behaviour) || f.IsPublic || f.IsDefined(typeof(SerializeField)))
+                    if (own || f.IsPublic || f.IsDefined(typeof(SerializeField)))
                     {
                         f.SetValue(to, Remap(f.GetValue(from), map));
                     }
@@ -195,12 +195,6 @@ namespace UnityEngine
         static object Remap(object v, Dictionary<Object, Object> map)
         {
             if (v is Object o) { return map.TryGetValue(o, out Object m) ? m : o; }
-            if (v is Array a && a.Rank == 1)
-            {
-                a = (Array)a.Clone();
-                for (int i = 0; i < a.Length; i++) { a.SetValue(Remap(a.GetValue(i), map), i); }
-                return a;
-            }
             return v;
         }
     }
