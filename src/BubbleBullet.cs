@@ -27,11 +27,11 @@ public class BubbleBullet : MonoBehaviour
             transform.position += MoveSpeed * Time.deltaTime;
             MoveTimer -= Time.deltaTime;
             // The hit is applied once, on the frame the timer runs out, using the attacker's
-            // current attack value.
+            // current attack value, unless the target is gone by then.
             if(MoveTimer <= 0)
             {
                 Anim.Play("BubbleBreak");
-                From.Attackit(Aim, From.Attack_);
+                if (Aim != null) From.Attackit(Aim, From.Attack_);
             }
         }
     }

@@ -64,7 +64,8 @@ public class HumanBody : HumanChess
     }    
 
     /// <summary>
-    /// The hit lands 0.1 s after the fire effect appears; Target holds the aim until then.
+    /// The hit lands 0.1 s after the fire effect appears; Target holds the aim until then, and a
+    /// target gone by then is not hit.
     /// </summary>
     protected override void TakeAttack(Chess another)
     {
@@ -74,7 +75,7 @@ public class HumanBody : HumanChess
     }
 
     private void FireAim(){
-        Attackit(Target,Attack);
+        if (Target != null) Attackit(Target,Attack);
     }
 
 }

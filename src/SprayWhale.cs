@@ -26,7 +26,8 @@ public class SprayWhale : FishChess
     }
 
     /// <summary>
-    /// The water shot appears 0.15 s later on the target; Aim keeps it until then.
+    /// The water shot appears 0.15 s later on the target; Aim keeps it until then, and none appears
+    /// if the target is gone by then.
     /// </summary>
     protected override void TakeAttack(Chess c)
     {
@@ -36,6 +37,7 @@ public class SprayWhale : FishChess
     }
 
     private void SummonAim(){
+        if (Aim == null) return;
         ob = Instantiate(BattleManager.bm.Effects[(int)DataJunk.EffList.喷水], Aim.transform);
         ob.GetComponent<Waterbullet>().SetAim(Aim, Attack);
     }

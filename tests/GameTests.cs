@@ -178,6 +178,18 @@ public class GameTests
         Do("click 7 10");
         Do("click 5 10");
         Assert.Equal(5, sword2.SolidX);
+        // The farmer dies of another hit while a bubble and a water shot are on their way.
+        StringWriter err = new StringWriter();
+        Console.SetError(err);
+        foreach (string line in new[] { "click 4 12", "click 4 13", "click 4 9", "click 4 13" })
+        {
+            Program.Command(line);
+            StandIn.Frame();
+        }
+        bm.Farmer_.Hurt(94);
+        StandIn.Run(0.5f);
+        Assert.True(bm.OverCanva.enabled);
+        Assert.Equal("", err.ToString());
     }
 
     [Fact]
@@ -193,10 +205,16 @@ public class GameTests
         StandIn.Run(0.1f);
         Assert.Equal(0, fish.Health_);
         Assert.True(fish != null);
+        // A second fire at the dying fish lands after it is gone.
+        StringWriter err = new StringWriter();
+        Console.SetError(err);
+        Program.Command("click 4 10");
         StandIn.Run(0.12f);
         Assert.True(fish == null);
         Assert.False(Sq(4, 10).Occupied);
-        Assert.Equal(12, bm.HumanCost_);
+        StandIn.Run(0.1f);
+        Assert.Equal(new[] { 12, 8 }, new[] { bm.HumanCost_, bm.HumanPP_ });
+        Assert.Equal("", err.ToString());
     }
 
     [Fact]

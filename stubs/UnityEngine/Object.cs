@@ -1,5 +1,6 @@
 // Stand-in of the Unity engine, not Unity itself: the object, component and hierarchy types that
 // the game's scripts call, working as Unity does for them. The host's calls are in StandIn.cs.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -86,7 +87,8 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
-        public Transform transform { get { return gameObject.transform; } }
+        // As in Unity, a destroyed object's engine side is gone: its transform and Invoke throw.
+        public Transform transform { get { return Gone ? throw new NullReferenceException(name + " is destroyed") : gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         internal override bool Gone { get { return Destroyed || gameObject.Destroyed; } }
 
@@ -115,6 +117,7 @@ namespace UnityEngine
         internal bool Started;
         public void Invoke(string methodName, float time)
         {
+            if (Gone) { throw new NullReferenceException(name + " is destroyed"); }
             StandIn.Invokes.Add(new StandIn.Call { Target = this, Method = methodName, Due = StandIn.Now + time });
         }
     }
