@@ -13,12 +13,13 @@ using Xunit;
 /// </summary>
 public class GameTests
 {
-    readonly StringWriter Out = new StringWriter();
+    readonly StringWriter Out = new StringWriter(), Err = new StringWriter();
     static BattleManager bm { get { return BattleManager.bm; } }
 
     public GameTests()
     {
         Console.SetOut(Out);
+        Console.SetError(Err);
         Scenes.Register();
         StandIn.Load("TitleScene");
         StandIn.Run(1.5f);
@@ -179,8 +180,6 @@ public class GameTests
         Do("click 5 10");
         Assert.Equal(5, sword2.SolidX);
         // The farmer dies of another hit while a bubble and a water shot are on their way.
-        StringWriter err = new StringWriter();
-        Console.SetError(err);
         foreach (string line in new[] { "click 4 12", "click 4 13", "click 4 9", "click 4 13" })
         {
             Program.Command(line);
@@ -189,7 +188,7 @@ public class GameTests
         bm.Farmer_.Hurt(94);
         StandIn.Run(0.5f);
         Assert.True(bm.OverCanva.enabled);
-        Assert.Equal("", err.ToString());
+        Assert.Equal("", Err.ToString());
     }
 
     [Fact]
@@ -206,15 +205,13 @@ public class GameTests
         Assert.Equal(0, fish.Health_);
         Assert.True(fish != null);
         // A second fire at the dying fish lands after it is gone.
-        StringWriter err = new StringWriter();
-        Console.SetError(err);
         Program.Command("click 4 10");
         StandIn.Run(0.12f);
         Assert.True(fish == null);
         Assert.False(Sq(4, 10).Occupied);
         StandIn.Run(0.1f);
         Assert.Equal(new[] { 12, 8 }, new[] { bm.HumanCost_, bm.HumanPP_ });
-        Assert.Equal("", err.ToString());
+        Assert.Equal("", Err.ToString());
     }
 
     [Fact]
