@@ -257,8 +257,7 @@ public class Chess : MonoBehaviour
     /// </summary>
     protected virtual void LightSolid()
     {
-        SolidManager sm = SolidManager.sm;
-        sm.UnLightAll();
+        SolidManager.sm.UnLightAll();
     }
 
     /// <summary>

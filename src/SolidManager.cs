@@ -74,7 +74,6 @@ public class SolidManager : MonoBehaviour
     public int PlayChess(string Name, Solid s)
     {
         GameObject ob = ChessManager.cm.ReturnChess(Name);
-        Chess c = ob.GetComponent<Chess>();
         int t = s.PlayChess(ob);
         if (t > 0)
         {
