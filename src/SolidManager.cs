@@ -41,7 +41,7 @@ public class SolidManager : MonoBehaviour
             {
                 ob = Instantiate(SolidObject, transform);
                 Solid s = ob.GetComponent<Solid>();
-                // Columns 1 to 5 are type 1 (farmer side), columns 6 to 18 type 0 (fish side).
+                // Columns 1 to 5 are type 1 (the fish bed), columns 6 to 18 type 0 (the farmer's ground).
                 s.SetData(i, j, j > 5 ? 0 : 1);
                 Solids[i, j] = s;
             }
@@ -77,7 +77,7 @@ public class SolidManager : MonoBehaviour
         int t = s.PlayChess(ob);
         if (t > 0)
         {
-            if (s.SolidType_ == 1)
+            if (s.SolidType_ == (int)SolidData.SolidType.FishBed)
             {
                 BattleManager.bm.PlaySE(1);
             }
@@ -90,7 +90,7 @@ public class SolidManager : MonoBehaviour
     {
         if(s == null) { return -1; }
         if((c.ChessType_ == 1 && s.SolidType_ != 0) ||
-            (c.ChessType_ == 2 && s.SolidType_ != 1)) { return -2; }
+            (c.ChessType_ == 2 && s.SolidType_ != (int)SolidData.SolidType.FishBed)) { return -2; }
         if (s.Occupied) { return -3; }
         if (s.GetComponentInChildren<Chess>() != null) { return 2; }
         return 1;
