@@ -41,7 +41,7 @@ public class SolidManager : MonoBehaviour
             {
                 ob = Instantiate(SolidObject, transform);
                 Solid s = ob.GetComponent<Solid>();
-                // Columns 1 to 5 are type 1 (the fish bed), columns 6 to 18 type 0 (the farmer's ground).
+                // Columns 1 to 5 are type 1 (the fish bed), columns 6 to 18 type 0 (the farmer's).
                 s.SetData(i, j, j > 5 ? 0 : 1);
                 Solids[i, j] = s;
             }
